@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -130,6 +131,30 @@ namespace WelteNex
         public static List<Group> LoadGroupsFromFile(string _filename)
         {
             var groups = new List<Group>();
+            if (!File.Exists(_filename))
+                return groups;
+
+            var options = StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries;
+            foreach (var line in File.ReadAllLines(_filename))
+            {
+                if (line.Trim().Length == 0)
+                    continue;
+
+                var fields = line.Split(';');
+                var g = new Group();
+                g.Name = fields[0];
+                foreach (var p in fields[1].Split(',', options))
+                    g.AddProduct(p);
+                foreach (var user in fields[2].Split(',', options))
+                {
+                    var s = user.Split(':');
+                    var u = new User();
+                    u.UserName = s[0];
+                    u.Host = s[1];
+                    g.AddUser(u);
+                }
+                groups.Add(g);
+            }
             return groups;
         }
     }

@@ -1,0 +1,32 @@
+using System.IO;
+using Xunit;
+
+namespace WelteNex
+{
+    public class GroupTests
+    {
+        [Fact]
+        public void LoadGroupsFromFileReadsEveryGroup()
+        {
+            var file = Path.GetTempFileName();
+            File.WriteAllLines(file, new[] { "Engineering;CAD, Viewer;alice:pc1, bob:pc2", "", "Guests;;" });
+
+            var groups = Group.LoadGroupsFromFile(file);
+            File.Delete(file);
+
+            Assert.Equal(2, groups.Count);
+            Assert.Equal("Engineering", groups[0].Name);
+            Assert.Equal("CAD, Viewer", groups[0].GetProductsToString);
+            Assert.Equal("alice:pc1, bob:pc2", groups[0].GetUsersToString);
+            Assert.Equal("Guests", groups[1].Name);
+            Assert.Equal("", groups[1].GetProductsToString);
+            Assert.Equal("", groups[1].GetUsersToString);
+        }
+
+        [Fact]
+        public void LoadGroupsFromMissingFileGivesNoGroups()
+        {
+            Assert.Empty(Group.LoadGroupsFromFile(Path.Combine(Path.GetTempPath(), "no-such-groups.txt")));
+        }
+    }
+}
