@@ -57,6 +57,7 @@ namespace WelteNex
 
         public Group(Group _group)
         {
+            Name = _group.Name;
             _users = new ObservableCollection<User>();
             _products = new ObservableCollection<Product>();
             foreach (var u in _group._users) _users.Add(new User(u));

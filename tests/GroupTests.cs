@@ -28,5 +28,24 @@ namespace WelteNex
         {
             Assert.Empty(Group.LoadGroupsFromFile(Path.Combine(Path.GetTempPath(), "no-such-groups.txt")));
         }
+
+        [Fact]
+        public void CopyForEditingKeepsGroupAndLeavesOriginal()
+        {
+            var original = new Group();
+            original.Name = "Sales";
+            original.AddProduct("Viewer");
+            original.GetUsersToString = "carol:laptop3";
+
+            var copy = new Group(original);
+            copy.AddProduct("CAD");
+            copy.GetUsers[0].Host = "pc9";
+
+            Assert.Equal("Sales", copy.Name);
+            Assert.Equal("Viewer, CAD", copy.GetProductsToString);
+            Assert.Equal("carol:pc9", copy.GetUsersToString);
+            Assert.Equal("Viewer", original.GetProductsToString);
+            Assert.Equal("carol:laptop3", original.GetUsersToString);
+        }
     }
 }
