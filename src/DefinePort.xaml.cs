@@ -37,27 +37,27 @@ namespace WelteNex
             using (StreamReader sr = new StreamReader(files[0]))
             {
                 StringBuilder sb = new StringBuilder();
-                string currentLice;
-                while ((currentLice = sr.ReadLine()) != null)
+                string currentLine;
+                while ((currentLine = sr.ReadLine()) != null)
                 {
-                    if (currentLice.Length == 0)
+                    if (currentLine.Length == 0)
                         continue;
 
-                    string[] parts = currentLice.Split(' ');
+                    string[] parts = currentLine.Split(' ');
                     if (parts.Length > 0 && parts[0] == "ISV")
                     {
-                        currentLice = parts[0] + " " + parts[1];
+                        currentLine = parts[0] + " " + parts[1];
                         if (txtPort.Text.Length > 0)
                         {
                             Port = txtPort.Text;
-                            currentLice += " port=" + Port;
+                            currentLine += " port=" + Port;
                         }
                         else
                         {
                             Port = "";
                         }
                     }
-                    sb.AppendLine(currentLice);
+                    sb.AppendLine(currentLine);
                 }
                 newContents = sb.ToString();
             }
