@@ -37,13 +37,13 @@ namespace WelteNex
         private void AddRow(object sender, RoutedEventArgs e)
         {
             var btn = (Button)sender;
-            if (btn.Name == "btnProductName")
+            if (btn.Name == "btnAddProduct")
             {
                 var p = new Product();
                 p.Name = "";
                 group.GetProducts.Add(p);
             }
-            else if(btn.Name == "btnUserName")
+            else if(btn.Name == "btnAddUser")
             {
                 var u = new User();
                 group.GetUsers.Add(u);
