@@ -11,9 +11,9 @@ namespace WelteNex
         public Group group { get; set; }
         public bool IsSaved { get; set; }
 
-        public GroupManager(Group _g)
+        public GroupManager(Group _group)
         {
-            group = _g;
+            group = _group;
             IsSaved = false;
             InitializeComponent();
             SizeToContent = SizeToContent.WidthAndHeight;
